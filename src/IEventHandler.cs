@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives SDK events by type name with an untyped payload.
+/// </summary>
+public interface IEventHandler
+{
+    void OnEvent(string type, object data);
+}

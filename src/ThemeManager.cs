@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class ThemeManager : MonoBehaviour
+{
+	[Header("Day")]
+	[SerializeField]
+	private GameObject dayBg;
+
+	[Header("Night")]
+	[SerializeField]
+	private GameObject nightBg;
+
+	[SerializeField]
+	private GameObject[] maps;
+
+	[SerializeField]
+	private TerrainEditor2D[] te2D;
+
+	[SerializeField]
+	private MeshRenderer[] mrMain;
+
+	[SerializeField]
+	private MeshRenderer[] mrCap;
+
+	[SerializeField]
+	private Material[] dayMaterials;
+
+	[SerializeField]
+	private Material[] nightMaterials;
+
+	private int mapId;
+
+	private void Start()
+	{
+		// The int overload excludes the upper bound, so mapId spans 0 to maps.Length - 1; te2D,
+		// mrMain and mrCap share this index.
+		mapId = Random.Range(0, maps.Length);
+		float num = Random.Range(0f, 100f);
+		// Values up to 50 pick day, giving roughly even odds.
+		if (num <= 50f)
+		{
+			InitDay();
+		}
+		else
+		{
+			InitNight();
+		}
+	}
+
+	private void InitDay()
+	{
+		dayBg.SetActive(value: true);
+		nightBg.SetActive(value: false);
+		maps[mapId].SetActive(value: true);
+		// Index 0 is the main material, 1 the cap.
+		te2D[mapId].MainMaterial = dayMaterials[0];
+		te2D[mapId].CapMaterial = dayMaterials[1];
+		mrMain[mapId].material = dayMaterials[0];
+		mrCap[mapId].material = dayMaterials[1];
+	}
+
+	private void InitNight()
+	{
+		dayBg.SetActive(value: false);
+		nightBg.SetActive(value: true);
+		maps[mapId].SetActive(value: true);
+		te2D[mapId].MainMaterial = nightMaterials[0];
+		te2D[mapId].CapMaterial = nightMaterials[1];
+		mrMain[mapId].material = nightMaterials[0];
+		mrCap[mapId].material = nightMaterials[1];
+	}
+}
