@@ -86,22 +86,16 @@ public class SdkForAndroid : SdkBase
         Call("getModuleFlag");
     }
 
-    /// <summary>
-    /// Only the method name is forwarded; eventMsg is not passed to Java.
-    /// </summary>
     public override void sendEvent(string eventMsg)
     {
         Debug.Log("norroro SdkForAndroid sendEvent()");
-        Call("sendEvent");
+        Call("sendEvent", eventMsg);
     }
 
-    /// <summary>
-    /// None of the order arguments are forwarded; Java receives a call with no arguments.
-    /// </summary>
     public override void payPlatform(string orderID, string pName, string param, int money, int flag)
     {
         Debug.Log("norroro SdkForAndroid payPlatform()");
-        Call("payPlatform");
+        Call("payPlatform", orderID, pName, param, money, flag);
     }
 
     public override void login()
