@@ -38,16 +38,16 @@ public class UISelectHead : MonoBehaviour
     {
         // Buttons are built only once; later enables reuse them, so their lock state is not
         // rebuilt from HaveHeadIdList.
-        if (btnHeadList != null && btnHeadList.Count > 0)
+        if (btnHeadList != null && btnHeadList.Count == headSpriteArray.Length)
         {
             yield break;
         }
 
-        btnHeadList = new List<UIBtnHead>();
+        btnHeadList = btnHeadList ?? new List<UIBtnHead>();
 
         List<int> temp = PlayerData.instance.HaveHeadIdList;
 
-        for (int i = 0; i < headSpriteArray.Length; i++)
+        for (int i = btnHeadList.Count; i < headSpriteArray.Length; i++)
         {
             var btnHead = Instantiate(btnHeadPrefab, contentRect);
             btnHead.name = "Head" + i.ToString("00");

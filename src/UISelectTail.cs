@@ -49,7 +49,7 @@ public class UISelectTail : MonoBehaviour
         // Runs on every enable, before the early exit, so the header always shows the current
         // engine; HeadId must index headsprs.
         imgHead.sprite = headsprs[PlayerData.instance.HeadId];
-        if (btnTailList != null && btnTailList.Count > 0)
+        if (btnTailList != null && btnTailList.Count == tailSpriteArray.Length)
         {
             yield break;
         }
@@ -58,9 +58,9 @@ public class UISelectTail : MonoBehaviour
             rectTr = GetComponent<RectTransform>();
         }
 
-        btnTailList = new List<UIBtnTail>();
+        btnTailList = btnTailList ?? new List<UIBtnTail>();
 
-        for (int i = 0; i < tailSpriteArray.Length; i++)
+        for (int i = btnTailList.Count; i < tailSpriteArray.Length; i++)
         {
             var btnTail = Instantiate(btnTailPrefab, contentRect);
             btnTail.name = "Tail" + i.ToString("00");
