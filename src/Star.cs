@@ -10,10 +10,9 @@ public class Star : MonoBehaviour
 		if (c.CompareTag("StarCollider"))
 		{
 			AudioManager.instance.PlayTouchStar();
-			GameObject gameObject = Object.Instantiate(expPrefab, base.transform.position, Quaternion.identity);
 			// The burst effect lasts half a second; the star itself is removed at once.
-			Object.Destroy(gameObject, 0.5f);
-			Object.Destroy(base.gameObject);
+			Object.Destroy(Object.Instantiate(expPrefab, transform.position, Quaternion.identity), 0.5f);
+			Object.Destroy(gameObject);
 		}
 	}
 }
