@@ -76,7 +76,7 @@ public class SupplyCtrl : MonoBehaviour, IEventHandler
 		isLoading = true;
 		while (isLoading)
 		{
-			yield return new WaitForSeconds(0.5f);
+			yield return new WaitForSeconds(shipRate);
 			for (int i = 0; i < shippingPorts.Length; i++)
 			{
 				Object.Instantiate(goods[i], shippingPorts[i].position, Quaternion.Euler(Vector3.forward * Random.Range(0f, 360f)));
@@ -103,7 +103,7 @@ public class SupplyCtrl : MonoBehaviour, IEventHandler
 		EventManager.Instance.DispatchEvent("LoadGoodsFinish", null);
 		AudioManager.instance.PlaySelectHead();
 		// nextSupply is optional; when unassigned, nothing is enabled.
-		if ((bool)nextSupply)
+		if (nextSupply)
 		{
 			nextSupply.SetActive(true);
 		}
