@@ -35,9 +35,8 @@ public class ThemeManager : MonoBehaviour
 		// The int overload excludes the upper bound, so mapId spans 0 to maps.Length - 1; te2D,
 		// mrMain and mrCap share this index.
 		mapId = Random.Range(0, maps.Length);
-		float num = Random.Range(0f, 100f);
 		// Values up to 50 pick day, giving roughly even odds.
-		if (num <= 50f)
+		if (Random.Range(0f, 100f) <= 50f)
 		{
 			InitDay();
 		}
@@ -49,9 +48,9 @@ public class ThemeManager : MonoBehaviour
 
 	private void InitDay()
 	{
-		dayBg.SetActive(value: true);
-		nightBg.SetActive(value: false);
-		maps[mapId].SetActive(value: true);
+		dayBg.SetActive(true);
+		nightBg.SetActive(false);
+		maps[mapId].SetActive(true);
 		// Index 0 is the main material, 1 the cap.
 		te2D[mapId].MainMaterial = dayMaterials[0];
 		te2D[mapId].CapMaterial = dayMaterials[1];
@@ -61,9 +60,9 @@ public class ThemeManager : MonoBehaviour
 
 	private void InitNight()
 	{
-		dayBg.SetActive(value: false);
-		nightBg.SetActive(value: true);
-		maps[mapId].SetActive(value: true);
+		dayBg.SetActive(false);
+		nightBg.SetActive(true);
+		maps[mapId].SetActive(true);
 		te2D[mapId].MainMaterial = nightMaterials[0];
 		te2D[mapId].CapMaterial = nightMaterials[1];
 		mrMain[mapId].material = nightMaterials[0];
