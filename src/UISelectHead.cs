@@ -45,8 +45,6 @@ public class UISelectHead : MonoBehaviour
 
         btnHeadList = btnHeadList ?? new List<UIBtnHead>();
 
-        List<int> temp = PlayerData.instance.HaveHeadIdList;
-
         for (int i = btnHeadList.Count; i < headSpriteArray.Length; i++)
         {
             var btnHead = Instantiate(btnHeadPrefab, contentRect);
@@ -54,7 +52,7 @@ public class UISelectHead : MonoBehaviour
             var uiBtnHead = btnHead.GetComponent<UIBtnHead>();
             uiBtnHead.uiDialogUnlock = uiDialogUnlock;
 
-            uiBtnHead.Init(headSpriteArray[i], i, !temp.Contains(i));
+            uiBtnHead.Init(headSpriteArray[i], i, !PlayerData.instance.HaveHeadIdList.Contains(i));
 
             btnHeadList.Add(uiBtnHead);
 
