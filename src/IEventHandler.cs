@@ -1,5 +1,5 @@
 /// <summary>
-/// Receives SDK events by type name with an untyped payload.
+/// Receives EventManager's events by type name with an untyped payload.
 /// </summary>
 public interface IEventHandler
 {
