@@ -5,13 +5,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Each test plays a job through the player's commands, from a fresh PlayerData and Lobby.
+/// Each test plays one part of the game through the player's commands, from a fresh PlayerData and Lobby.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     private readonly StringWriter log = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(log);
         PlayerData.instance = new PlayerData();
